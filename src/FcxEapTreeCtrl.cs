@@ -219,9 +219,8 @@ namespace PMEapControl
                 {
                     int tcnt = tabControl1.Controls.Count;
                     int maxIndex = tcnt;
-                    // The next index is the last tab's TabIndex plus one, e.g. three tabs with the
-                    // last at 2 give 3. This equals the position only while TabIndex values stay
-                    // contiguous from 0.
+                    // The new tab's TabIndex is the last tab's TabIndex plus one, e.g. three tabs
+                    // with the last at 2 give 3.
                     if (tcnt > 0) maxIndex = tabControl1.Controls[tcnt - 1].TabIndex + 1;
                     tabPage = new TabPage();
                     tabPage.Controls.Add(cappCtrl);
@@ -235,8 +234,7 @@ namespace PMEapControl
                     tabPage.TabIndex = maxIndex;
                     tabPage.Text = procName;
                     tabPage.UseVisualStyleBackColor = true;
-                    // Selects by the computed TabIndex, not the collection position.
-                    tabControl1.SelectedIndex = maxIndex;
+                    tabControl1.SelectedTab = tabPage;
                     return 1;
                 }
                 else
@@ -334,9 +332,7 @@ namespace PMEapControl
                     // The config path is set before every sheet operation, as each call site does.
                     if (cappCtrl.OpenProcessP(parentObjID, parentClassName, processID, processLinkID, processName, reguName, readOnly) == 0) return 0;
                     if (existTabPage == 0) tabControl1.Controls.Add(tabPage);
-                    // For an existing tab i is its position; for a new one it is the computed
-                    // TabIndex.
-                    tabControl1.SelectedIndex = i;
+                    tabControl1.SelectedTab = tabPage;
                 }
                 return 1;
             }
@@ -522,7 +518,7 @@ namespace PMEapControl
                     // call succeeds.
                     tabPage.Text = batchName;
                     if (existTabPage == 0) tabControl1.Controls.Add(tabPage);
-                    tabControl1.SelectedIndex = i;
+                    tabControl1.SelectedTab = tabPage;
                 }
                 return 1;
             }

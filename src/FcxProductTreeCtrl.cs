@@ -605,6 +605,11 @@ namespace PMEapControl
                     int ret2 = LoadChildTreeNode(roleAid, "Part", treeNode.Nodes, tag);
                     int ret3 = LoadChildTreeNode(roleAid, "Process", treeNode.Nodes, tag);
                 }
+                else if (nodetype == "DocMaster")
+                {
+                    roleAid = tag.DocID;
+                    int ret3 = LoadChildTreeNode(roleAid, "DocItr", treeNode.Nodes, tag);
+                }
 
             }
             catch
