@@ -123,5 +123,90 @@ namespace PMEapControl.Tests
                 Assert.Equal("1001", p.Tabs.SelectedTab.Name);
             }
         }
+
+        [Fact]
+        public void Delete_RemovesThePlanAndItsLink_WithTheTabOpenOrNot()
+        {
+            using (Panel p = new Panel())
+            {
+                UltraTreeNode part = Part(p);
+                p.Click(part.Nodes[1], "MenuItemViewProcess");
+                p.Click(part.Nodes[1], "MenuItemDeleteProcess");
+                Assert.Equal(0, p.Tabs.TabCount);
+                p.Click(part.Nodes[1], "MenuItemDeleteProcess");
+                Assert.Equal(new[] { "【A102】【轴承】【2】", "主轴装配" }, Panel.Texts(part.Nodes));
+                Assert.Equal("", Plan("1000", "name") + Plan("1001", "name"));
+                Assert.Single(EapDb.Query("select * from T_PartProcess"));
+            }
+        }
+
+        [Fact]
+        public void Release_SetsStateTwoAndClearsTheHolder_WithTheTabOpenOrNot()
+        {
+            using (Panel p = new Panel())
+            {
+                UltraTreeNode part = Part(p);
+                p.Click(part.Nodes[1], "MenuItemEditProcess");
+                Assert.Equal(1, p.Eap.ReleaseProcess("1000", "1", "主轴机加", "机械加工工艺过程卡"));
+                Assert.Equal(0, p.Tabs.TabCount);
+                Assert.Equal("2", Plan("1000", "ObjState"));
+                Assert.Equal("", Plan("1000", "EditUser"));
+                Assert.Equal(1, p.Eap.ReleaseProcess("1001", "2", "主轴热处理", "机械加工工艺过程卡"));
+                Assert.Equal("2", Plan("1001", "ObjState"));
+            }
+        }
+
+        [Fact]
+        public void Change_MakesAnEditablePlanFromAReleasedOne_WithTheTabOpenOrNot()
+        {
+            using (Panel p = new Panel())
+            {
+                Assert.Equal(1, p.Eap.NewReleaseProcess(100, "Part", "1002", "3", "主轴装配", "装配工艺过程卡"));
+                p.Click(Part(p).Nodes[3], "MenuItemViewProcess");
+                Assert.Equal(1, p.Eap.NewReleaseProcess(101, "Part", "1002", "3", "主轴装配", "装配工艺过程卡"));
+                string id = p.Eap.ProcessObjID.ToString();
+                Assert.Equal("主轴装配", Plan(id, "name"));
+                Assert.Equal("1", Plan(id, "ObjState"));
+                Assert.Equal(CardModal.TdxProcessData.CurrentUser, Plan(id, "EditUser"));
+                Assert.Equal(2, EapDb.Query("select * from T_Process where name=@p0 and ObjState='1'", "主轴装配").Count);
+                Assert.Single(EapDb.Query("select * from T_PartProcess where roleA_id=101"));
+                Assert.Equal(0, p.Eap.NewReleaseProcess(100, "Part", "1000", "1", "主轴机加", "机械加工工艺过程卡"));
+            }
+        }
+
+        [Fact]
+        public void Batch_ShowsThePlansThatACategoryProductOrPartReaches()
+        {
+            using (Panel p = new Panel())
+            {
+                Func<string, int> rows = key => p.Sheet(p.Tabs.TabPages[key]).Controls.OfType<ListView>().Single().Items.Count;
+                p.Click(p.Tree.Nodes[0], "MenuItemBatchEditProcess");
+                Assert.Equal("ProductClassification(1)", p.Tabs.SelectedTab.Text);
+                Assert.Equal(3, rows("1,ProductClassification"));
+                UltraTreeNode product = p.Open("机床", "【P10】【车床】");
+                p.Click(product, "MenuItemBatchViewProcess");
+                Assert.Equal(3, rows("10,Product"));
+                p.Click(product.Nodes[1], "MenuItemBatchViewProcess4");
+                Assert.Equal(0, rows("101,Part"));
+                Assert.Equal(3, p.Tabs.TabCount);
+                Assert.Equal(0, p.Eap.BatchProcess("", "Part", 3, "", out string name, 0));
+            }
+        }
+
+        [Fact]
+        public void Export_WritesTheCxpAndExcelFiles()
+        {
+            using (Panel p = new Panel())
+            {
+                string xml = Path.GetFullPath("D:\\A\\TestCapp.xml"), xls = Path.GetFullPath("D:\\A\\TestCapp.xls");
+                File.Delete(xml);
+                File.Delete(xls);
+                UltraTreeNode plan = Part(p).Nodes[1];
+                p.Click(plan, "MenuExportCxp");
+                p.Click(plan, "MenuExportExcel");
+                Assert.Contains("Name=\"主轴机加\"", File.ReadAllText(xml));
+                Assert.Contains("1000\t主轴机加", File.ReadAllText(xls));
+            }
+        }
     }
 }
