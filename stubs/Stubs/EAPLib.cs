@@ -103,7 +103,7 @@ namespace Interop.EAPLib
             + "create table if not exists TI_DocumentRevcmp3212(OBJ_ID integer primary key, roleA_id integer, roleB_id integer, CURRENT_ITERATION text);"
             + "create table if not exists TI_DocumentItr1001(OBJ_ID integer primary key, filetype text, name text, ITERATION_NO text);";
 
-        public static SqliteConnection Open()
+        internal static SqliteConnection Open()
         {
             string path = Environment.GetEnvironmentVariable("EAP_DB");
             if (String.IsNullOrEmpty(path))
