@@ -95,7 +95,9 @@ namespace PMEapControl
             try
             {
                 int index = tabControl1.SelectedIndex;
+                Control tabPage = tabControl1.Controls[index];
                 tabControl1.Controls.RemoveAt(index);
+                tabPage.Dispose();
                 return 1;
             }
             catch { }
@@ -209,7 +211,11 @@ namespace PMEapControl
                 cappCtrl.BomTableName = BomTableName;
                 // The sheet is created before any tab exists, so a failed create leaves the tab
                 // control untouched.
-                if (cappCtrl.NewProcess(parentObjID, parentClassName, code, ref procName, ref reguName) == 0) return 0;
+                if (cappCtrl.NewProcess(parentObjID, parentClassName, code, ref procName, ref reguName) == 0)
+                {
+                    cappCtrl.Dispose();
+                    return 0;
+                }
 
                 int index = 0;
                 // An unsaved sheet has no ID yet, so the caption is the only key that keeps one
@@ -239,6 +245,7 @@ namespace PMEapControl
                 }
                 else
                 {
+                    cappCtrl.Dispose();
                     tabControl1.SelectedIndex = index;
                     return 2; // 對應節點已經開啟 CAPP 檔
                 }
@@ -262,9 +269,9 @@ namespace PMEapControl
                     {
                         PMCappControl.PmxCappCtrl pmxCappCtrl = cap as PMCappControl.PmxCappCtrl;
                         pmxCappCtrl.ConfigFullFileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ReguMng.XML");
-                        // On a failed save the tab keeps its old name and caption and the public
-                        // Process fields are not updated.
-                        if (pmxCappCtrl.SaveProcess(endEdit) != 1) break;
+                        // On a failed save the tab keeps its old name and caption, the public
+                        // Process fields are not updated and 0 is returned.
+                        if (pmxCappCtrl.SaveProcess(endEdit) != 1) return 0;
                         ProcessObjID = pmxCappCtrl.ProcessObjID;
                         ProcessLinkObjID = pmxCappCtrl.ProcessLinkObjID;
                         ProcessName = pmxCappCtrl.ProcessName;
@@ -330,7 +337,11 @@ namespace PMEapControl
                 {
                     cappCtrl.ConfigFullFileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ReguMng.XML");
                     // The config path is set before every sheet operation, as each call site does.
-                    if (cappCtrl.OpenProcessP(parentObjID, parentClassName, processID, processLinkID, processName, reguName, readOnly) == 0) return 0;
+                    if (cappCtrl.OpenProcessP(parentObjID, parentClassName, processID, processLinkID, processName, reguName, readOnly) == 0)
+                    {
+                        if (existTabPage == 0) tabPage.Dispose();
+                        return 0;
+                    }
                     if (existTabPage == 0) tabControl1.Controls.Add(tabPage);
                     tabControl1.SelectedTab = tabPage;
                 }
@@ -352,7 +363,11 @@ namespace PMEapControl
                     // The tab is removed before the delete runs, so it stays closed even if the
                     // delete fails.
                     tabControl1.Controls.RemoveAt(i);
-                    if (processID == "-1") return 1; 
+                    if (processID == "-1")
+                    {
+                        tabPage.Dispose();
+                        return 1;
+                    }
                     foreach (System.Windows.Forms.Control cap in tabPage.Controls)
                     {
                         if (cap.GetType().Equals(typeof(PMCappControl.PmxCappCtrl)))
@@ -362,6 +377,7 @@ namespace PMEapControl
                             break;
                         }
                     }
+                    tabPage.Dispose();
                 }
                 else
                 {
@@ -389,7 +405,11 @@ namespace PMEapControl
                 if (tabPage != null)
                 {
                     tabControl1.Controls.RemoveAt(i);
-                    if (processID == "-1") return 1; 
+                    if (processID == "-1")
+                    {
+                        tabPage.Dispose();
+                        return 1;
+                    }
                     foreach (System.Windows.Forms.Control cap in tabPage.Controls)
                     {
                         if (cap.GetType().Equals(typeof(PMCappControl.PmxCappCtrl)))
@@ -399,6 +419,7 @@ namespace PMEapControl
                             break;
                         }
                     }
+                    tabPage.Dispose();
                 }
                 else
                 {
@@ -429,7 +450,11 @@ namespace PMEapControl
                     // The tab is removed even when the release succeeds, so its renaming below
                     // affects a page no longer shown.
                     tabControl1.Controls.RemoveAt(i);
-                    if (processID == "-1") return 1; //開啟到空白發行表時
+                    if (processID == "-1") //開啟到空白發行表時
+                    {
+                        tabPage.Dispose();
+                        return 1;
+                    }
                     foreach (System.Windows.Forms.Control cap in tabPage.Controls)
                     {
                         if (cap.GetType().Equals(typeof(PMCappControl.PmxCappCtrl)))
@@ -446,6 +471,7 @@ namespace PMEapControl
                             break;
                         }
                     }
+                    tabPage.Dispose();
                 }
                 else
                 {
@@ -513,7 +539,11 @@ namespace PMEapControl
                     cappCtrl.BomClassName = BomClassName;
                     cappCtrl.BomTableName = BomTableName;
                     cappCtrl.ConfigFullFileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ReguMng.XML");
-                    if (cappCtrl.BatchProcess(objID, className, applicationScene, dynamicCondition, ref batchName, readOnly) == 0) return 0;
+                    if (cappCtrl.BatchProcess(objID, className, applicationScene, dynamicCondition, ref batchName, readOnly) == 0)
+                    {
+                        if (existTabPage == 0) tabPage.Dispose();
+                        return 0;
+                    }
                     // The caption comes from the batch call, so a new tab has no text until that
                     // call succeeds.
                     tabPage.Text = batchName;

@@ -1093,7 +1093,7 @@ namespace PMEapControl
                 {
                     // Mode 0 keeps the plan held by the current user. On a 0 return the tag and
                     // text stay untouched.
-                    int ret = EapTreeCtrl.SaveProcess(iterID, strText, 0);
+                    int ret = EapTreeCtrl.SaveProcess(iterID, tag.ProcessName, 0);
                     if (ret == 0)
                         return;
                     tag.ProcessID = EapTreeCtrl.ProcessObjID.ToString();
@@ -1135,10 +1135,12 @@ namespace PMEapControl
 
                 if (EapTreeCtrl != null)
                 {
-                    // The return value is not checked, so the tag is always updated. Clearing
-                    // EditUser releases the hold as far as the menu rules see it. The text drops
-                    // the "(user)" suffix to match a loaded node that nobody holds.
-                    EapTreeCtrl.SaveProcess(iterID, strText, 1);
+                    // On a 0 return the tag and text stay untouched. Clearing EditUser releases
+                    // the hold as far as the menu rules see it. The text drops the "(user)" suffix
+                    // to match a loaded node that nobody holds.
+                    int ret = EapTreeCtrl.SaveProcess(iterID, tag.ProcessName, 1);
+                    if (ret == 0)
+                        return;
                     tag.ProcessID = EapTreeCtrl.ProcessObjID.ToString();
                     tag.ProcessLinkID = EapTreeCtrl.ProcessLinkObjID.ToString();
                     tag.ProcessName = EapTreeCtrl.ProcessName;

@@ -26,6 +26,11 @@ namespace PMEapControl.Tests
             using (Panel p = new Panel())
             {
                 UltraTreeNode part = Part(p);
+                string name, regu;
+                p.Eap.NewProcess(101, "Part", "A101", out name, out regu);
+                p.Eap.NewProcess(102, "Part", "A102", out name, out regu);
+                p.Tabs.SelectedIndex = 0;
+                p.Eap.CloseProcess();
                 p.Click(part, "MenuItemNewProcess");
                 Assert.Equal("A100-机械加工工艺过程卡", p.Tabs.SelectedTab.Text);
                 UltraTreeNode node = part.Nodes[4];
@@ -33,11 +38,10 @@ namespace PMEapControl.Tests
                 Assert.Equal("-1", ((FcxProductTag)node.Tag).ProcessID);
                 Assert.Equal("100", ((FcxProductTag)node.Tag).PartID);
 
-                string name, regu;
-                p.Eap.NewProcess(101, "Part", "A101", out name, out regu);
+                p.Tabs.SelectedIndex = 0;
                 p.Click(part, "MenuItemNewProcess");
                 Assert.Equal(2, p.Tabs.TabCount);
-                Assert.Equal(0, p.Tabs.SelectedIndex);
+                Assert.Equal(1, p.Tabs.SelectedIndex);
                 Assert.Equal(5, part.Nodes.Count);
                 Assert.Equal(2, p.Eap.NewProcess(100, "Part", "A100", out name, out regu));
             }
@@ -97,6 +101,7 @@ namespace PMEapControl.Tests
 
                 Assert.Equal(1, p.Eap.SaveProcess(id, "", 1));
                 Assert.Equal("", Plan(id, "EditUser"));
+                Assert.Equal(0, p.Eap.SaveProcess(id, "", 0));
             }
         }
 
@@ -186,9 +191,12 @@ namespace PMEapControl.Tests
                 UltraTreeNode product = p.Open("机床", "【P10】【车床】");
                 p.Click(product, "MenuItemBatchViewProcess");
                 Assert.Equal(3, rows("10,Product"));
+                p.Tabs.SelectedIndex = 0;
+                p.Eap.CloseProcess();
                 p.Click(product.Nodes[1], "MenuItemBatchViewProcess4");
+                Assert.Equal("Part(101)", p.Tabs.SelectedTab.Text);
                 Assert.Equal(0, rows("101,Part"));
-                Assert.Equal(3, p.Tabs.TabCount);
+                Assert.Equal(2, p.Tabs.TabCount);
                 Assert.Equal(0, p.Eap.BatchProcess("", "Part", 3, "", out string name, 0));
             }
         }
