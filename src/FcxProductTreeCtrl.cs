@@ -282,7 +282,7 @@ namespace PMEapControl
                     // the loop cannot stall on a bad row.
                     try
                     {
-                        string pmxtag = "", nodeText = "", idNo = "";
+                        string strState = "", nodeText = "", idNo = "";
                         string strObjID = "0";
                         string strReference = "0";
                         string strQnty = "0";
@@ -320,7 +320,7 @@ namespace PMEapControl
                                 productTag.ProdBigID = parentNodeTag.ProdBigID;
                             field = PlmDatabase.get_field("state");
                             if (field != null)
-                                pmxtag = field.ToString();
+                                strState = field.ToString();
                             field = PlmDatabase.get_field("IdentityNo");
                             if (field != null)
                                 idNo = field.ToString();
@@ -341,7 +341,7 @@ namespace PMEapControl
                             }
                             field = PlmDatabase.get_field("state");
                             if (field != null)
-                                pmxtag = field.ToString();
+                                strState = field.ToString();
 
                             // Once an assembly is marked as a reference ("1"), every part below it
                             // is shown as a reference, whatever its own link row says. The
@@ -401,7 +401,7 @@ namespace PMEapControl
                                 productTag.ProcessLinkID = field.ToString();
                             field = PlmDatabase.get_field("state");
                             if (field != null)
-                                pmxtag = field.ToString();                         
+                                strState = field.ToString();                         
                             field = PlmDatabase.get_field("REGU");
                             if (field != null)
                                 productTag.ReguName = field.ToString();
@@ -434,7 +434,7 @@ namespace PMEapControl
 
                             field = PlmDatabase.get_field("state");
                             if (field != null)
-                                pmxtag = field.ToString();
+                                strState = field.ToString();
 
                             string strFiletype = "";
                             field = PlmDatabase.get_field("filetype");
@@ -468,7 +468,7 @@ namespace PMEapControl
 
                             field = PlmDatabase.get_field("state");
                             if (field != null)
-                                pmxtag = field.ToString();
+                                strState = field.ToString();
                             string strReviOld = "";
                             field = PlmDatabase.get_field("CURRENT_REVISION");
                             if (field != null)
@@ -522,7 +522,7 @@ namespace PMEapControl
 
                             node.Override.NodeAppearance.ForeColor = System.Drawing.Color.Blue;
                         }
-                        productTag.State = pmxtag;
+                        productTag.State = strState;
 
                         tag = productTag;
                         node.Tag = tag;
@@ -530,11 +530,11 @@ namespace PMEapControl
                         node.LeftImages.Add(imageList1.Images[imageidx]);
                         // The background colour depends on an exact match of the state string. Any
                         // other state keeps the default appearance.
-                        if (pmxtag == "000000000002000000003289")
+                        if (strState == "000000000002000000003289")
                         {
                             node.Override.NodeAppearance.BackColor = System.Drawing.Color.Magenta;
                         }
-                        else if (pmxtag == "000000000003000000003289")
+                        else if (strState == "000000000003000000003289")
                         {
                             node.Override.NodeAppearance.BackColor = System.Drawing.Color.FromArgb(192, 192, 192);
                         }
@@ -1316,8 +1316,8 @@ namespace PMEapControl
                 {
                     EapTreeCtrl.BomClassName = BomClassName;
                     EapTreeCtrl.BomTableName = BomTableName;
-                    string resultXml;
-                    ret = EapTreeCtrl.BatchProcess(strIDList, strRootClass, nType, strRoletypeName, out resultXml, readOnly);
+                    string batchName;
+                    ret = EapTreeCtrl.BatchProcess(strIDList, strRootClass, nType, strRoletypeName, out batchName, readOnly);
                 }
 
             }
@@ -1478,47 +1478,47 @@ namespace PMEapControl
             try
             {
                 string installpath = "";//记录cappmate的安装路径
-                Microsoft.Win32.RegistryKey currentUser =
+                Microsoft.Win32.RegistryKey installKey =
 Microsoft.Win32.Registry.LocalMachine;
                 object obj = null;
 
-                currentUser = currentUser.OpenSubKey(@"SOFTWARE\CAXA\CAXA DRAFT PROCESS\12.0");
+                installKey = installKey.OpenSubKey(@"SOFTWARE\CAXA\CAXA DRAFT PROCESS\12.0");
 
 
-                if (currentUser == null)
+                if (installKey == null)
                 {
-                    Microsoft.Win32.RegistryKey currentUser1 =
+                    Microsoft.Win32.RegistryKey eduInstallKey =
 Microsoft.Win32.Registry.LocalMachine;
-                    currentUser1 = currentUser1.OpenSubKey(@"SOFTWARE\CAXA\CAXA DRAFT PROCESS(EDU)\12.0");
-                    if (currentUser1 != null)
+                    eduInstallKey = eduInstallKey.OpenSubKey(@"SOFTWARE\CAXA\CAXA DRAFT PROCESS(EDU)\12.0");
+                    if (eduInstallKey != null)
                     {
-                        obj = currentUser1.GetValue("InstallDir");
+                        obj = eduInstallKey.GetValue("InstallDir");
                     }
                 }
                 else
                 {
 
-                    obj = currentUser.GetValue("InstallDir");
+                    obj = installKey.GetValue("InstallDir");
                 }
                 if (obj == null || obj.ToString() == String.Empty)
                 {
-                    currentUser = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\CAXA\CAXA DRAFT PROCESS\11.0");
+                    installKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\CAXA\CAXA DRAFT PROCESS\11.0");
                
 
-                    if (currentUser == null)
+                    if (installKey == null)
                     {
-                        Microsoft.Win32.RegistryKey currentUser1 =
+                        Microsoft.Win32.RegistryKey eduInstallKey =
 Microsoft.Win32.Registry.LocalMachine;
-                        currentUser1 = currentUser1.OpenSubKey(@"SOFTWARE\CAXA\CAXA DRAFT PROCESS(EDU)\11.0");
-                        if (currentUser1 != null)
+                        eduInstallKey = eduInstallKey.OpenSubKey(@"SOFTWARE\CAXA\CAXA DRAFT PROCESS(EDU)\11.0");
+                        if (eduInstallKey != null)
                         {
-                            obj = currentUser1.GetValue("InstallDir");
+                            obj = eduInstallKey.GetValue("InstallDir");
                         }
                     }
                     else
                     {
 
-                        obj = currentUser.GetValue("InstallDir");
+                        obj = installKey.GetValue("InstallDir");
                     }
                 }
 
@@ -1577,13 +1577,13 @@ Microsoft.Win32.Registry.LocalMachine;
                 }
                 else
                     return;
-                string strCxpFileName = "D:\\A\\TestCapp.xls";
+                string strExcelFileName = "D:\\A\\TestCapp.xls";
 
                 string stationPath = "C:\\Program Files (x86)\\CAXA\\CAXA CAPP\\2019\\CaxaSum\\CAXASum\\Template";
 
                 PMCappControl.PmxCappCtrl capp = new PMCappControl.PmxCappCtrl();
                 capp.ConfigFullFileName = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ReguMng.XML");
-                capp.ExportCappDataToExcelFile(iterID, tag.ReguName, strCxpFileName, stationPath);
+                capp.ExportCappDataToExcelFile(iterID, tag.ReguName, strExcelFileName, stationPath);
             }
             catch
             {
