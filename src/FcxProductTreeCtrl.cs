@@ -131,11 +131,10 @@ namespace PMEapControl
             if (PlmDatabase == null)
                 return;
             string RoleA_id = "0";
-            int ret;
             // Id "0" selects the top-level categories and products. Categories are added before
             // products.
-            ret = LoadChildTreeNode(RoleA_id, "ProdBig", ultraTree1.Nodes, null);
-            ret = LoadChildTreeNode(RoleA_id, "Prod", ultraTree1.Nodes, null);
+            LoadChildTreeNode(RoleA_id, "ProdBig", ultraTree1.Nodes, null);
+            LoadChildTreeNode(RoleA_id, "Prod", ultraTree1.Nodes, null);
         }
 
         public void ReLoadProductTree()
@@ -146,9 +145,8 @@ namespace PMEapControl
             // This method clears first.
             ultraTree1.Nodes.Clear();
             string RoleA_id = "0";
-            int ret;
-            ret = LoadChildTreeNode(RoleA_id, "ProdBig", ultraTree1.Nodes, null);
-            ret = LoadChildTreeNode(RoleA_id, "Prod", ultraTree1.Nodes, null);
+            LoadChildTreeNode(RoleA_id, "ProdBig", ultraTree1.Nodes, null);
+            LoadChildTreeNode(RoleA_id, "Prod", ultraTree1.Nodes, null);
         }
 
         /// <summary>
@@ -303,9 +301,7 @@ namespace PMEapControl
                         FcxProductTag productTag = new FcxProductTag();
                         productTag.Tag = nodeType;
 
-                        Infragistics.Win.UltraWinTree.UltraTreeNode node = null;
-                        object tag = null;
-                        node = new Infragistics.Win.UltraWinTree.UltraTreeNode();
+                        Infragistics.Win.UltraWinTree.UltraTreeNode node = new Infragistics.Win.UltraWinTree.UltraTreeNode();
 
 
                         if (nodeType == "ProdBig")//产品大类节点
@@ -524,8 +520,7 @@ namespace PMEapControl
                         }
                         productTag.State = strState;
 
-                        tag = productTag;
-                        node.Tag = tag;
+                        node.Tag = productTag;
                         node.Text = nodeText;
                         node.LeftImages.Add(imageList1.Images[imageidx]);
                         // The background colour depends on an exact match of the state string. Any
@@ -590,25 +585,25 @@ namespace PMEapControl
                     // Subcategories are loaded with a null parent tag, so they carry only their
                     // own ProdBigID. Products receive the category tag so they inherit its
                     // ProdBigID. Subcategories are listed before products.
-                    int ret1 = LoadChildTreeNode(roleAid, "ProdBig", treeNode.Nodes, null);
-                    int ret2 = LoadChildTreeNode(roleAid, "Prod", treeNode.Nodes, tag);
+                    LoadChildTreeNode(roleAid, "ProdBig", treeNode.Nodes, null);
+                    LoadChildTreeNode(roleAid, "Prod", treeNode.Nodes, tag);
                 }
                 else if (nodetype == "Prod")
                 {
                     roleAid = tag.ProdID;
-                    int ret2 = LoadChildTreeNode(roleAid, "Part", treeNode.Nodes, tag);
-                    int ret3 = LoadChildTreeNode(roleAid, "DocMaster", treeNode.Nodes, tag);
+                    LoadChildTreeNode(roleAid, "Part", treeNode.Nodes, tag);
+                    LoadChildTreeNode(roleAid, "DocMaster", treeNode.Nodes, tag);
                 }
                 else if (nodetype == "Part")
                 {
                     roleAid = tag.PartID;
-                    int ret2 = LoadChildTreeNode(roleAid, "Part", treeNode.Nodes, tag);
-                    int ret3 = LoadChildTreeNode(roleAid, "Process", treeNode.Nodes, tag);
+                    LoadChildTreeNode(roleAid, "Part", treeNode.Nodes, tag);
+                    LoadChildTreeNode(roleAid, "Process", treeNode.Nodes, tag);
                 }
                 else if (nodetype == "DocMaster")
                 {
                     roleAid = tag.DocID;
-                    int ret3 = LoadChildTreeNode(roleAid, "DocItr", treeNode.Nodes, tag);
+                    LoadChildTreeNode(roleAid, "DocItr", treeNode.Nodes, tag);
                 }
 
             }
@@ -751,8 +746,7 @@ namespace PMEapControl
                 Interop.EAPLib.ICxOtlIteration curItr = null;
                 if (docClassName == "Document")
                 {
-                    Interop.EAPLib.ICxOtlMaster master;
-                    master = docObj as Interop.EAPLib.ICxOtlMaster;
+                    Interop.EAPLib.ICxOtlMaster master = docObj as Interop.EAPLib.ICxOtlMaster;
                     curItr = master.get_current_iteration();
                 }
                 else
@@ -785,7 +779,7 @@ namespace PMEapControl
                     // With several related objects, the first whose class name is "File" (any
                     // case) is taken. If none matches, fileObj is left holding the last element,
                     // and the ICxOtlFile cast below decides.
-                    foreach (object obj in attrs as object[])
+                    foreach (object obj in arr)
                     {
                         fileObj = obj as Interop.EAPLib.ICxOtlObject;
                         if (fileObj != null
@@ -837,26 +831,26 @@ namespace PMEapControl
                 if (nodetype == "ProdBig")
                 {
                     roleAid = tag.ProdBigID;
-                    int ret1 = LoadChildTreeNode(roleAid, "ProdBig", _CurrentTreeNode.Nodes, null);
-                    int ret2 = LoadChildTreeNode(roleAid, "Prod", _CurrentTreeNode.Nodes, tag);
+                    LoadChildTreeNode(roleAid, "ProdBig", _CurrentTreeNode.Nodes, null);
+                    LoadChildTreeNode(roleAid, "Prod", _CurrentTreeNode.Nodes, tag);
                 }
                 else if (nodetype == "Prod")
                 {
                     roleAid = tag.ProdID;
-                    int ret2 = LoadChildTreeNode(roleAid, "Part", _CurrentTreeNode.Nodes, tag);
-                    int ret3 = LoadChildTreeNode(roleAid, "DocMaster", _CurrentTreeNode.Nodes, tag);
+                    LoadChildTreeNode(roleAid, "Part", _CurrentTreeNode.Nodes, tag);
+                    LoadChildTreeNode(roleAid, "DocMaster", _CurrentTreeNode.Nodes, tag);
                 }
                 else if (nodetype == "Part")
                 {
                     roleAid = tag.PartID;
-                    int ret2 = LoadChildTreeNode(roleAid, "Part", _CurrentTreeNode.Nodes, tag);
-                    int ret3 = LoadChildTreeNode(roleAid, "Process", _CurrentTreeNode.Nodes, tag);
+                    LoadChildTreeNode(roleAid, "Part", _CurrentTreeNode.Nodes, tag);
+                    LoadChildTreeNode(roleAid, "Process", _CurrentTreeNode.Nodes, tag);
 
                 }
                 else if (nodetype == "DocMaster")
                 {
                     roleAid = tag.DocID;
-                    int ret3 = LoadChildTreeNode(roleAid, "DocItr", _CurrentTreeNode.Nodes, tag);
+                    LoadChildTreeNode(roleAid, "DocItr", _CurrentTreeNode.Nodes, tag);
                 }
 
             }
@@ -946,8 +940,7 @@ namespace PMEapControl
 
                 strClassName = BomClassName;
 
-                string processName, regu;
-                processName = ""; regu = "";
+                string processName = "", regu = "";
 
                 // A non-numeric id throws here. The catch below swallows it, so nothing happens.
                 int productid = Int32.Parse(strID);
@@ -971,8 +964,7 @@ namespace PMEapControl
                 newtag.ReguName = regu;
                 newtag.ObjState = "1";
                 newtag.EditUser = CardModal.TdxProcessData.CurrentUser;
-                Infragistics.Win.UltraWinTree.UltraTreeNode newtreeNode = null;
-                newtreeNode = new Infragistics.Win.UltraWinTree.UltraTreeNode();
+                Infragistics.Win.UltraWinTree.UltraTreeNode newtreeNode = new Infragistics.Win.UltraWinTree.UltraTreeNode();
                 newtreeNode.Tag = newtag;
                 newtreeNode.Text = processName;
                 newtreeNode.LeftImages.Add(imageList1.Images[8]);
@@ -1013,7 +1005,6 @@ namespace PMEapControl
                 FcxProductTag tag = (FcxProductTag)treeNode.Tag;
 
                 string strTag = tag.Tag;
-                string strText = treeNode.Text;
                 if (strTag == "Process")
                 {
                     iterID = tag.ProcessID;
@@ -1051,7 +1042,6 @@ namespace PMEapControl
                 FcxProductTag tag = (FcxProductTag)treeNode.Tag;
 
                 string strTag = tag.Tag;
-                string strText = treeNode.Text;
                 if (strTag == "Process")
                 {
                     iterID = tag.ProcessID;
@@ -1082,7 +1072,6 @@ namespace PMEapControl
                 Infragistics.Win.UltraWinTree.UltraTreeNode treeNode = ultraTree1.SelectedNodes[0];
                 FcxProductTag tag = (FcxProductTag)treeNode.Tag;
                 string strTag = tag.Tag;
-                string strText = treeNode.Text;
                 if (strTag == "Process")
                 {
                     iterID = tag.ProcessID;
@@ -1125,7 +1114,6 @@ namespace PMEapControl
                 FcxProductTag tag = (FcxProductTag)treeNode.Tag;
 
                 string strTag = tag.Tag;
-                string strText = treeNode.Text;
                 if (strTag == "Process")
                 {
                     iterID = tag.ProcessID;
@@ -1179,7 +1167,6 @@ namespace PMEapControl
                 FcxProductTag tag = (FcxProductTag)treeNode.Tag;
 
                 string strTag = tag.Tag;
-                string strText = treeNode.Text;
                 if (strTag == "Process")
                 {
                     iterID = tag.ProcessID;
@@ -1257,7 +1244,6 @@ namespace PMEapControl
                 int nType = 0;
                 if (ultraTree1.SelectedNodes.Count <= 0)
                     return;
-                int ret;
                 int i = 0;
                 // The id list is joined with commas in selection order. Parts 12 and 15 give
                 // "12,15". Selected Process nodes add nothing to the list.
@@ -1317,7 +1303,7 @@ namespace PMEapControl
                     EapTreeCtrl.BomClassName = BomClassName;
                     EapTreeCtrl.BomTableName = BomTableName;
                     string batchName;
-                    ret = EapTreeCtrl.BatchProcess(strIDList, strRootClass, nType, strRoletypeName, out batchName, readOnly);
+                    EapTreeCtrl.BatchProcess(strIDList, strRootClass, nType, strRoletypeName, out batchName, readOnly);
                 }
 
             }
@@ -1372,7 +1358,6 @@ namespace PMEapControl
                 FcxProductTag tag = (FcxProductTag)treeNode.Tag;
 
                 string strTag = tag.Tag;
-                string strText = treeNode.Text;
                 if (strTag == "Process")
                 {
                     iterID = tag.ProcessID;
@@ -1410,7 +1395,6 @@ namespace PMEapControl
                 FcxProductTag tag = (FcxProductTag)treeNode.Tag;
 
                 string strTag = tag.Tag;
-                string strText = treeNode.Text;
                 if (strTag == "Process")
                 {
                     iterID = tag.ProcessID;
@@ -1449,7 +1433,6 @@ namespace PMEapControl
                 FcxProductTag tag = (FcxProductTag)treeNode.Tag;
 
                 string strTag = tag.Tag;
-                string strText = treeNode.Text;
                 if (strTag == "Process")
                 {
                     iterID = tag.ProcessID;
@@ -1570,7 +1553,6 @@ Microsoft.Win32.Registry.LocalMachine;
                 FcxProductTag tag = (FcxProductTag)treeNode.Tag;
 
                 string strTag = tag.Tag;
-                string strText = treeNode.Text;
                 if (strTag == "Process")
                 {
                     iterID = tag.ProcessID;
